@@ -177,7 +177,7 @@ namespace UnityEngine {
 		public static void PlayClipAtPoint (AudioClip clip, Vector3 position) { Played.Add ((clip, 1f, position)); }
 	}
 
-	public enum KeyCode { UpArrow = 273, DownArrow, RightArrow, LeftArrow }
+	public enum KeyCode { UpArrow, DownArrow, RightArrow, LeftArrow }
 
 	public struct Touch {
 		public Vector2 position;
@@ -226,7 +226,7 @@ namespace UnityEngine {
 
 	public class GUIStyle { }
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { ScaleToFit }
 
 	public static class GUI {
 		// What the last OnGUI pass drew: a label's text or a texture's name, and where.

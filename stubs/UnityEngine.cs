@@ -277,7 +277,7 @@ namespace UnityEngine {
 			Time.deltaTime = physicsStep;
 			for (; physicsTime + physicsStep <= Time.time; physicsTime += physicsStep) {
 				Each ("FixedUpdate");
-				foreach (var body in objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<Rigidbody2D> ()).ToList ())
+				foreach (var body in Active<Rigidbody2D> ())
 					body.Step ();
 			}
 			Time.deltaTime = length;
@@ -301,8 +301,9 @@ namespace UnityEngine {
 		static bool Alive (Object obj) => obj is GameObject gameObject ? objects.Contains (gameObject)
 			: obj is Component component && objects.Contains (component.gameObject) && component.gameObject.components.Contains (component);
 
-		// The enabled behaviours of the active objects.
-		static List<MonoBehaviour> Live () => objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<MonoBehaviour> ()).Where (b => b.enabled).ToList ();
+		// The components of type T on the active objects, and the enabled behaviours among them.
+		static List<T> Active<T> () => objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<T> ()).ToList ();
+		static List<MonoBehaviour> Live () => Active<MonoBehaviour> ().Where (b => b.enabled).ToList ();
 
 		static void Each (string method) {
 			foreach (var behaviour in Live ())

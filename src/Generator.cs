@@ -29,7 +29,7 @@ public class Generator : MonoBehaviour {
 		// spawns come about every 3.02 seconds.
 		if (counter > timeBetweenSpawns) {
 			//(.Random) will reference on the class object again, whereas UnityEngine.Object which is a MonoBehaviour spawns it.
-			GameObject crashY = (GameObject) Instantiate(objectToSpawn[Random.Range(0, objectToSpawn.Length)], locationsToSpawn[Random.Range(0,locationsToSpawn.Length)].transform.position, Quaternion.identity);
+			Instantiate(objectToSpawn[Random.Range(0, objectToSpawn.Length)], locationsToSpawn[Random.Range(0,locationsToSpawn.Length)].transform.position, Quaternion.identity);
 			
 			counter = 0;
 		}

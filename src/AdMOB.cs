@@ -10,10 +10,10 @@ public class AdMOB : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		StartCoroutine (Example ());
+		StartCoroutine (ShowBannerAdAfterDelay ());
 	}
 
-	IEnumerator Example()
+	IEnumerator ShowBannerAdAfterDelay()
 	{
 		// Waits two seconds after Start before the bottom banner is requested, while the top
 		// banner loads at once.

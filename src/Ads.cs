@@ -14,15 +14,15 @@ public class Ads : MonoBehaviour {
 	void Start()
 	{
 		RequestInterstitialAds();
-		StartCoroutine(Example ());
+		StartCoroutine(ShowInterstitialAdAfterDelay ());
 	}
 	
-	IEnumerator Example()
+	IEnumerator ShowInterstitialAdAfterDelay()
 	{
 		yield return new WaitForSeconds (5f);
-		dude();
+		showInterstitialAdOnce();
 	}
-	void dude()
+	void showInterstitialAdOnce()
 	{
 	if (!hasShownAdOneTime) 
         { 

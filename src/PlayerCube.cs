@@ -13,7 +13,7 @@ public class PlayerCube : MonoBehaviour {
 
 
 
-	bool showGUI2;
+	bool showGameOverGUI;
 
 
 	//Create an AudioClip FruitPickupSound, that will play each time the cube
@@ -70,19 +70,19 @@ public class PlayerCube : MonoBehaviour {
 	void Update () {
 
 					// Game over starts only when chances are exactly 0. While they stay 0, a new
-					// coroutine starts every frame and repeats the same assignments. Once showGUI2
+					// coroutine starts every frame and repeats the same assignments. Once showGameOverGUI
 					// is set, it is never cleared here.
 					if (FruitDropChances ==0) {
-				   StartCoroutine(Example());
+				   StartCoroutine(ShowGameOverAfterDelay());
 					FruitDropChances = 0; 	
-					showGUI2 =true;
+					showGameOverGUI =true;
 							}
 	}
-	IEnumerator Example()
+	IEnumerator ShowGameOverAfterDelay()
 	{
 		yield return new WaitForSeconds(1.0f);
 		FruitDropChances = 0; 	
-		showGUI2 =true;
+		showGameOverGUI =true;
 	}
 
 	// Here we created the reaction that occurs when the cube is at colition 
@@ -99,7 +99,7 @@ public class PlayerCube : MonoBehaviour {
 		if (otherObject.tag=="DieHole") {
 						GameOverSoundPrefab.SetActive (true);
 						health -= 100;
-						showGUI2 = true;
+						showGameOverGUI = true;
 						showGUI = false;
 						gameObject.GetComponentInChildren<Renderer>().enabled =false;
 						gameObject.GetComponentInChildren<CircleCollider2D>().enabled=false;
@@ -147,7 +147,7 @@ public class PlayerCube : MonoBehaviour {
 						//Get the AudioSource and play the audio when the cube eats a bad fruit
 						GetComponent<AudioSource> ().PlayOneShot (KillPlayerSound, 7.7f);
 
-						showGUI2 = true;
+						showGameOverGUI = true;
 				}
 
 	}
@@ -166,7 +166,7 @@ public class PlayerCube : MonoBehaviour {
 
 
 		}
-		if (showGUI2 == true) {
+		if (showGameOverGUI == true) {
 			gameObject.GetComponentInChildren<Collider2D>().enabled=false;
 			rigidbody.isKinematic = true;
 			showGUI = false;

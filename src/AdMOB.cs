@@ -27,14 +27,14 @@ public class AdMOB : MonoBehaviour {
 	{
 		//Attach a BannerView object to the scene using MobileAds.
 
-		string myAds = "YOUR_ADMOB_BOTTOM_BANNER_UNIT_ID";
+		string adUnitId = "YOUR_ADMOB_BOTTOM_BANNER_UNIT_ID";
 		
 		AdRequest request = new AdRequest.Builder().Build();
 
 		BannerView bannerView;
 
 		// The banner view is held only in this local.
-		bannerView = new BannerView(myAds, AdSize.SmartBanner, AdPosition.Bottom);
+		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
 
 		//Load the ad's content.
 		bannerView.LoadAd(request);

@@ -21,14 +21,14 @@ public class AdScript : MonoBehaviour {
 		//Attach a BannerView object to the scene using MobileAds.
 		//Create a banner in the top of the screen.
 		
-		string myAds = "YOUR_ADMOB_TOP_BANNER_UNIT_ID";
+		string adUnitId = "YOUR_ADMOB_TOP_BANNER_UNIT_ID";
 		AdRequest request = new AdRequest.Builder().Build();
 		
 		BannerView bannerView;
 		
 		// Requested at Start with no delay. The banner view is held only in this local, as with
 		// the bottom banner.
-		bannerView = new BannerView(myAds, AdSize.SmartBanner, AdPosition.Top);
+		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
 		
 		//Load the ad's content.
 		bannerView.LoadAd(request);
